@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class ObstacleStopPlayer : MonoBehaviour
+{
+    public Spawner spawner;
+    public GameManager gm;
+
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.GetComponent<PlayerMove>() != null)
+        {
+            other.GetComponent<PlayerMove>().enabled = false;
+            spawner.spawning = false;
+            gm.GameOver();
+        }
+
+        // Runs for any trigger, including the player, so the obstacle that ends the run is also
+        // counted.
+        gm.destroyedObstacles++;
+        Destroy(gameObject);
+    }
+}
