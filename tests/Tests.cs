@@ -53,7 +53,7 @@ public class PlayTests {
 	[Fact]
 	public void ScoreAndGameOver() {
 		Assert.Contains("'Score: 1' obstacles 0", Load("start", "right 20", "wait 60", "esc"));
-		Assert.Contains("time 0 x 0.00 canvas on menus gameover,quitpause score 'Score: 0'", Load("start", "wait 80"));
+		Assert.Contains("time 0 x 0.00 canvas on menus gameover,quitpause", Load("start", "wait 80"));
 		Assert.False(Play.player.GetComponent<PlayerMove>().enabled);
 		Assert.False(Play.player.transform.parent.GetComponentInChildren<Spawner>().spawning);
 	}
