@@ -34,7 +34,7 @@ public class GameManager : MonoBehaviour
     {
         // GetKey fires every frame while held, so PauseGame(true) repeats each frame the key is
         // down.
-        if (Input.GetKey("escape"))
+        if (Input.GetKey("escape") && !StartMenu.activeSelf && !GameOverMenu.activeSelf)
         {
             PauseGame (true);
         }

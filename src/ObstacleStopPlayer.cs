@@ -7,6 +7,9 @@ public class ObstacleStopPlayer : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
+        // Runs for any trigger, including the player, so the obstacle that ends the run is also
+        // counted.
+        gm.destroyedObstacles++;
         if (other.GetComponent<PlayerMove>() != null)
         {
             other.GetComponent<PlayerMove>().enabled = false;
@@ -14,9 +17,6 @@ public class ObstacleStopPlayer : MonoBehaviour
             gm.GameOver();
         }
 
-        // Runs for any trigger, including the player, so the obstacle that ends the run is also
-        // counted.
-        gm.destroyedObstacles++;
         Destroy(gameObject);
     }
 }

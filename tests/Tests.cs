@@ -16,7 +16,7 @@ public class PlayTests {
 
 	[Fact]
 	public void StartGame() {
-		Assert.Contains("time 1 x 0.00 canvas off menus quitpause ", Load("start"));
+		Assert.Contains("time 1 x 0.00 canvas off menus quitpause ", Load("esc", "start"));
 	}
 
 	[Fact]
@@ -53,7 +53,7 @@ public class PlayTests {
 	[Fact]
 	public void ScoreAndGameOver() {
 		Assert.Contains("'Score: 1' obstacles 0", Load("start", "right 20", "wait 60", "esc"));
-		Assert.Contains("time 0 x 0.00 canvas on menus gameover,quitpause", Load("start", "wait 80"));
+		Assert.Contains("time 0 x 0.00 canvas on menus gameover,quitpause", Load("start", "wait 80", "esc"));
 		Assert.False(Play.player.GetComponent<PlayerMove>().enabled);
 		Assert.False(Play.player.transform.parent.GetComponentInChildren<Spawner>().spawning);
 	}
